@@ -44,7 +44,7 @@ namespace OfferInstaller
                 Console.WriteLine("count = " + count);
 
                 EventService.Initialize(config.EventServiceModel, config.Postback);
-                OfferInstallationService.Instance.Install(config.Offers, null);
+                OfferInstallationService.Instance.Install(config.Offers, OnOfferInstalled);
 
                 Environment.ExitCode = 0;
             }
