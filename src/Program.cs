@@ -53,6 +53,7 @@ namespace OfferInstaller
                 InitialLogWriterToDefault();
                 Console.WriteLine(e.Message + "\n" + e.StackTrace);
                 LogWriter.Error(e);
+                Environment.ExitCode = 1;
             }
             finally
             {
@@ -74,7 +75,7 @@ namespace OfferInstaller
         private static void HandleAppDomainUnhandledExceptions(object sender, UnhandledExceptionEventArgs e)
         {
             InitialLogWriterToDefault();
-            LogWriter.Error("Unhandled Exception : " + e.ToString());
+            LogWriter.Error("Unhandled Exception : " + e.ExceptionObject);
             EventService.BundleInstallError(e.ExceptionObject as Exception, (int)BundleErrorCode.FATAL_ERROR, null, true);
         }
 

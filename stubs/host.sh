@@ -7,5 +7,5 @@ python3 -m http.server 8000 --bind 127.0.0.1 --directory stubs & web=$!
 python3 -c 'import socket,sys
 s=socket.socket(socket.AF_UNIX);s.bind(sys.argv[1]);s.listen()
 s.accept()[0].sendall(open(sys.argv[2],"rb").read())' $pipe "$1" &
+trap "kill $web" EXIT
 dotnet run --project src
-kill $web

@@ -8,5 +8,6 @@ check '^-a$' /tmp/offers.txt
 check 'GET /postback?a ' /tmp/host.err
 check 'GET /event?code=2&fatal=True&offer=&message=Response' /tmp/host.err
 check 'end of the offer installation' /tmp/Demo-OfferInstaller.log
+if stubs/host.sh /dev/null &> /dev/null; then echo "FAIL: exit code"; ((failed++)); else ((passed++)); fi
 echo "$passed passed, $failed failed"
 ((!failed))
