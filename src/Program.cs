@@ -21,8 +21,7 @@ namespace OfferInstaller
             {
                 if (args.Length == 1 && args[0] == "--debug" && !Debugger.IsAttached)
                     Debugger.Launch();
-                AppDomain.CurrentDomain.UnhandledException +=
-                    new UnhandledExceptionEventHandler(HandleAppDomainUnhandledExceptions);
+                AppDomain.CurrentDomain.UnhandledException += HandleAppDomainUnhandledExceptions;
 
                 OfferInstallerConfig config = null;
                 using (var namedPipeServer = new NamedPipeClientStream(".", "OfferInstallerPipe", PipeDirection.In))
@@ -32,8 +31,7 @@ namespace OfferInstaller
                     string text = sr.ReadToEnd();
                     Console.WriteLine(text);
                     config = SimpleJson.DeserializeObject<OfferInstallerConfig>(text);
-                    var tet = namedPipeServer.IsConnected;
-                    Console.WriteLine("TEST " + tet);
+                    Console.WriteLine("TEST " + namedPipeServer.IsConnected);
                     namedPipeServer.Close();
                 }
 
