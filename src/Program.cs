@@ -24,15 +24,15 @@ namespace OfferInstaller
                 AppDomain.CurrentDomain.UnhandledException += HandleAppDomainUnhandledExceptions;
 
                 OfferInstallerConfig config = null;
-                using (var namedPipeServer = new NamedPipeClientStream(".", "OfferInstallerPipe", PipeDirection.In))
-                using (var sr = new StreamReader(namedPipeServer))
+                using (var namedPipeClient = new NamedPipeClientStream(".", "OfferInstallerPipe", PipeDirection.In))
+                using (var sr = new StreamReader(namedPipeClient))
                 {
-                    namedPipeServer.Connect();
+                    namedPipeClient.Connect();
                     string text = sr.ReadToEnd();
                     Console.WriteLine(text);
                     config = SimpleJson.DeserializeObject<OfferInstallerConfig>(text);
-                    Console.WriteLine("TEST " + namedPipeServer.IsConnected);
-                    namedPipeServer.Close();
+                    Console.WriteLine("TEST " + namedPipeClient.IsConnected);
+                    namedPipeClient.Close();
                 }
 
                 LogWriter.Initialize((string.IsNullOrEmpty(config.AppName) ? "OfferInstaller" : config.AppName + "-OfferInstaller"), isThrowException: false, consoleOutput: true);
